@@ -12,7 +12,7 @@ public class GeneralController : GameElements
 	private void OnEnable ()
 	{
 		game.model.general.selectedLevel = LevelSelection.selected_level;
-		game.model.general.selectedVehicle = 1;
+		game.model.general.selectedVehicle = PlayerPrefs.GetInt ("CurrentCar", 1);
 		mode = ModeSelection.mode;
 		game.model.general.isGameStart = false;
 		if (mode == 0) {

@@ -105,8 +105,8 @@ public class LevelController : GameElements {
 		game.model.ui.GamePlay.SetActive(true);
 		// Releases the vehicle and clears brake inputs so it can drive off again.
 		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<Rigidbody>().isKinematic = false;
-		game.view.player.player_vehicle[1].GetComponent<EVP.VehicleController>().brakeInput = 0;
-		game.view.player.player_vehicle[1].GetComponent<EVP.VehicleController>().handbrakeInput = 0;
+		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<EVP.VehicleController>().brakeInput = 0;
+		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<EVP.VehicleController>().handbrakeInput = 0;
 		game.model.general.civilian1[game.model.general.selectedLevel].SetActive (false);
 
 		game.model.ui.HintBoxText.text = game.model.general.Message1 [game.model.general.selectedLevel];
@@ -119,8 +119,8 @@ public class LevelController : GameElements {
 	{
 		game.model.ui.GamePlay.SetActive(true);
 		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<Rigidbody>().isKinematic = false;
-		game.view.player.player_vehicle[1].GetComponent<EVP.VehicleController>().brakeInput = 0;
-		game.view.player.player_vehicle[1].GetComponent<EVP.VehicleController>().handbrakeInput = 0;
+		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<EVP.VehicleController>().brakeInput = 0;
+		game.view.player.player_vehicle[game.model.general.selectedVehicle].GetComponent<EVP.VehicleController>().handbrakeInput = 0;
 		game.model.general.civilian2[game.model.general.selectedLevel].SetActive (false);
 
 		game.model.ui.HintBoxText.text = game.model.general.Message2 [game.model.general.selectedLevel];
