@@ -66,6 +66,8 @@ public static class Host {
 				Console.WriteLine ("unknown command: " + w [0]);
 				break;
 			}
+		} catch (IndexOutOfRangeException) {
+			Console.WriteLine ("missing argument: " + line);
 		} catch (Exception e) {
 			Console.WriteLine ((e is TargetInvocationException ? e.InnerException : e).Message);
 		}
@@ -137,7 +139,7 @@ public static class Host {
 			return value.GetType ().GetElementType ().Name + "[" + array.Length + "]";
 		} else if (value is float f) {
 			return f.ToString ("0.###", CultureInfo.InvariantCulture);
-		} else if (value.GetType ().IsSerializable && value.GetType ().IsClass && !(value is string)) {
+		} else if (value.GetType ().IsDefined (typeof (SerializableAttribute), false) && value.GetType ().IsClass && !(value is string)) {
 			return "{" + string.Join (", ", value.GetType ().GetFields ().Select (x => x.Name + "=" + Format (x.GetValue (value)))) + "}";
 		}
 		return value.ToString ();
