@@ -87,8 +87,7 @@ public static class Host {
 	{
 		Type type = new [] { typeof (Game).Assembly, typeof (Engine).Assembly }.SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == typeName)
 			?? throw new Exception ("no type " + typeName);
-		object target = typeof (UnityEngine.Object).GetMethod ("FindObjectOfType").MakeGenericMethod (type).Invoke (null, null)
-			?? throw new Exception ("no active " + typeName);
+		object target = Engine.FindComponent (type) ?? throw new Exception ("no active " + typeName);
 		MethodInfo method = type.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.FirstOrDefault (m => m.Name == methodName && m.GetParameters ().Length == (argument == null ? 0 : 1))
 			?? throw new Exception ("no method " + typeName + "." + methodName + (argument == null ? "()" : "(argument)"));

@@ -214,7 +214,8 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static Component FindComponent (Type type) {
+		/// <summary>The first component of the type on an active object of the loaded scene.</summary>
+		public static Component FindComponent (Type type) {
 			foreach (GameObject obj in objects) {
 				if (obj.activeInHierarchy) {
 					foreach (Component c in obj.components) {
