@@ -72,6 +72,7 @@ public class SoundController : GameElements
         game.model.sounds.LevelsSource.mute = true;
         game.model.sounds.PoliceSource.mute = true;
         game.model.sounds.ButtonSource.mute = true;
+        game.model.sounds.ShutterSource.mute = true;
         MuteCarsSounds();
         
     }	
