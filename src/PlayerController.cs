@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class PlayerController : GameElements {
 
-	public PlayerController()
-	{}
 	// Use this for initialization
 	public void Start () {
 		
