@@ -55,19 +55,19 @@ public class ModeSelection : MonoBehaviour {
 		ad.PlayOneShot (ac);
 		mode = 1;
 		// modes is indexed by the mode value, so element 1 must be the free button.
-		modes [(mode)].GetComponent<Button> ().Select ();
+		modes [mode].GetComponent<Button> ().Select ();
 
 	}
 	public void CareerMode()
 	{
 		ad.PlayOneShot (ac);
 		mode = 0;
-		modes [(mode)].GetComponent<Button> ().Select ();
+		modes [mode].GetComponent<Button> ().Select ();
 	}
 	public void DefaultMode()
 	{
 		mode = 0;
-		modes [(mode)].GetComponent<Button> ().Select ();
+		modes [mode].GetComponent<Button> ().Select ();
 	}
 	public void Select(){
 		
