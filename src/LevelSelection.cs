@@ -163,10 +163,9 @@ public class LevelSelection : MonoBehaviour {
 			stars [i].SetActive (false);
 		}
 		// Stored time is whole seconds; 125 gives 2 minutes and 5 seconds, shown as 02:05.
-		int timeManage = Mathf.FloorToInt (PlayerPrefs.GetInt ("Time"+currentIndex)/60f);
-		int timeManages = Mathf.FloorToInt (PlayerPrefs.GetInt ("Time"+currentIndex)-timeManage*60);
-		string answerTimeMange = string.Format ("{00:00}:{01:00}",timeManage,timeManages);
-		TimeText.text = answerTimeMange.ToString ();
+		int minutes = Mathf.FloorToInt (PlayerPrefs.GetInt ("Time"+currentIndex)/60f);
+		int seconds = PlayerPrefs.GetInt ("Time"+currentIndex)-minutes*60;
+		TimeText.text = string.Format ("{0:00}:{1:00}",minutes,seconds);
 	}
 	void ChangeNextSpriteAfterSomeTime()
 	{
