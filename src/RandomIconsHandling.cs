@@ -55,8 +55,6 @@ public class RandomIconsHandling : MonoBehaviour {
 
 		time = 0;
 
-		int temp;
-
 		// Clearing to -1 keeps the previous picks from counting as duplicates.
 		for (int i = 0; i < icon_positions.Length; i++) {
 			link_index[i] = -1;
@@ -67,8 +65,7 @@ public class RandomIconsHandling : MonoBehaviour {
 		for (int i = 0; i < icon_positions.Length; i++) {
 
 			link_index [i]=DuplicationCheck(i);
-			temp = link_index[i];
-			icon_positions[i].sprite = icons[temp];
+			icon_positions[i].sprite = icons[link_index[i]];
 			anim[i].Play();
 			
 		}
@@ -112,18 +109,15 @@ public class RandomIconsHandling : MonoBehaviour {
 		{
 			// Opens the link for the icon in this slot, so links and icons must share the same
 			// order.
-			int linkindex = link_index[0];
-			Application.OpenURL(links[linkindex]);
+			Application.OpenURL(links[link_index[0]]);
 		}
 		else if(name == "Game2")
 		{
-			int linkindex = link_index[1];
-			Application.OpenURL(links[linkindex]);
+			Application.OpenURL(links[link_index[1]]);
 		}
 		else if(name == "Game3")
 		{
-			int linkindex = link_index[2];
-			Application.OpenURL(links[linkindex]);
+			Application.OpenURL(links[link_index[2]]);
 
 		}
 	}
